@@ -1,0 +1,25 @@
+using System.Windows;
+using Quizgenerator.Interfaces;
+
+namespace Quizgenerator.Services
+{
+    public class MessageBoxService : IMessageBoxService
+    {
+        /// <summary>
+        /// Any button choice other than OK maps to OK/Cancel, and any result other than OK,
+        /// including closing the dialog, is reported as Cancel.
+        /// </summary>
+        public GenericMessageBoxResult Show(string message, string caption, GenericMessageBoxButton buttons)
+        {
+            var msBoxButton = buttons == GenericMessageBoxButton.OK ? MessageBoxButton.OK : MessageBoxButton.OKCancel;
+            var msresult = MessageBox.Show(message, caption, msBoxButton);
+            return msresult == MessageBoxResult.OK ? GenericMessageBoxResult.OK : GenericMessageBoxResult.Cancel;
+        }
+
+        public void Show(string message, string caption)
+        {
+            MessageBox.Show(message, caption, MessageBoxButton.OK);
+        }
+    }
+
+}
