@@ -12,10 +12,10 @@ namespace Quizgenerator.Attributes
 
         public string IconPath { get; private set; }
 
-        public QuestionTypeAttribute(string name, string iconPath)
+        public QuestionTypeAttribute(string type, string image)
         {
-            Name = name;
-            IconPath = iconPath;
+            Name = type;
+            IconPath = image;
         }
     }
 }

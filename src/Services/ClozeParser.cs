@@ -201,7 +201,9 @@ namespace Quizgenerator.Services
       var index = data.IndexOf('#');
       if (index >= 0)
       {
-        return Text(ref data, "#");
+        var tolerance = Text(ref data, "#");
+        data = "#" + data;
+        return tolerance;
       }
       var result = data;
       data = "";

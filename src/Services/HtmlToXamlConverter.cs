@@ -176,10 +176,9 @@ namespace Quizgenerator.Services
             // Inline text is what the text will be after filters have been applied to it. Where as the raw text is the original text.
             string text = inlineTextPipline.Aggregate(htmlChildNode.InnerText, (current, filter) => filter.Invoke(current));
 
-            // Gap markers look like "{1:SHORTANSWER:answer}": one digit, a colon, uppercase
-            // letters, a colon, then everything up to the next closing brace. A multi-digit count
-            // never matches and stays plain text.
-            Regex regex = new Regex(@"\{([0-9]:[A-Z]+:[^\}]+)\}");
+            // Gap markers look like "{1:SHORTANSWER:answer}": the grade's digits, a colon, uppercase
+            // letters and underscores, a colon, then everything up to the next closing brace.
+            Regex regex = new Regex(@"\{([0-9]+:[A-Z_]+:[^\}]+)\}");
 
             var matches = regex.Matches(text);
 

@@ -11,9 +11,9 @@ namespace Quizgenerator.Services
         /// </summary>
         public GenericMessageBoxResult Show(string message, string caption, GenericMessageBoxButton buttons)
         {
-            var msBoxButton = buttons == GenericMessageBoxButton.OK ? MessageBoxButton.OK : MessageBoxButton.OKCancel;
+            var msBoxButton = buttons == GenericMessageBoxButton.Ok ? MessageBoxButton.OK : MessageBoxButton.OKCancel;
             var msresult = MessageBox.Show(message, caption, msBoxButton);
-            return msresult == MessageBoxResult.OK ? GenericMessageBoxResult.OK : GenericMessageBoxResult.Cancel;
+            return msresult == MessageBoxResult.OK ? GenericMessageBoxResult.Ok : GenericMessageBoxResult.Cancel;
         }
 
         public void Show(string message, string caption)

@@ -6,7 +6,6 @@ using Quizgenerator.Interfaces;
 using Quizgenerator.Messages;
 using Quizgenerator.Models;
 using System.Linq;
-using Quizgenerator.Serialization;
 
 namespace Quizgenerator.ViewModels
 {

@@ -322,6 +322,8 @@ namespace Quizgenerator.ViewModels
                 return newCommand ?? (newCommand = new RelayCommand(
                     () =>
                     {
+                        // An empty quiz: the question list removes all its questions.
+                        Messenger.Default.Send(new RemoveAllQuestions());
                     }));
             }
         }

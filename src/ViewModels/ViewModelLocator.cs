@@ -3,7 +3,7 @@ using GalaSoft.MvvmLight.Ioc;
 using Quizgenerator.Design;
 using Quizgenerator.Interfaces;
 using Quizgenerator.Services;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Quizgenerator.ViewModels
 {

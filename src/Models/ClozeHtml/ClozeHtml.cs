@@ -247,12 +247,12 @@ namespace Quizgenerator.Models.ClozeHtml
 
         /// <summary>
         /// Replaces each raw character or sequence with its escaped form, using the parser's table
-        /// in reverse (value to key). Replacements run in dictionary order, so the result depends
-        /// on that order.
+        /// in reverse (value to key). The backslash is escaped first, so the backslashes added for
+        /// the other characters are not escaped again.
         /// </summary>
         private string Escape(string @string)
         {
-            foreach (var pair in Services.ClozeParser.Escaping)
+            foreach (var pair in Services.ClozeParser.Escaping.OrderBy(p => p.Value != @"\"))
                 @string = @string.Replace(pair.Value, pair.Key);
             return @string;
         }
@@ -289,8 +289,8 @@ namespace Quizgenerator.Models.ClozeHtml
             { "SHORTANSWER", ClozeHtmlType.SHORTANSWER },
             { "SA", ClozeHtmlType.SHORTANSWER },
             { "MW" ,ClozeHtmlType.SHORTANSWER },
-            { "SHORTANSWER_C", ClozeHtmlType.SHORTANSWER },
-            { "SAC", ClozeHtmlType.SHORTANSWER },
+            { "SHORTANSWER_C", ClozeHtmlType.SHORTANSWER_C },
+            { "SAC", ClozeHtmlType.SHORTANSWER_C },
             { "MWC", ClozeHtmlType.SHORTANSWER_C },
             { "NUMERICAL", ClozeHtmlType.NUMERICAL },
             { "NM", ClozeHtmlType.NUMERICAL },

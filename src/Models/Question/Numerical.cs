@@ -308,6 +308,10 @@ namespace Quizgenerator.Models.Question
         {
             XmlQuestion.type = Type;
 
+            // The unit usage decides the grading type and display, so it is applied before they
+            // are written.
+            SetUsingUnitsValues();
+
             // FirstOrDefault yields 0 for text not in the map, so an unrecognized display value is
             // written as key 0.
             XmlQuestion.unitgradingtype = GetUnitGradingTypeXmlText(UnitGradingType);
@@ -329,10 +333,6 @@ namespace Quizgenerator.Models.Question
                         MultiplierSpecified = true
                     })
                     .ToArray();
-
-            // This runs after showunits and unitgradingtype have been written above, so its
-            // changes reach the properties but not this export; they appear only on the next call.
-            SetUsingUnitsValues();
 
             return base.GetXmlQuestion();
         }

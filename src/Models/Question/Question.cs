@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using GalaSoft.MvvmLight;
-using Quizgenerator.Annotations;
 using Quizgenerator.Attributes;
 using Quizgenerator.Models.MoodleXml;
 using Quizgenerator.Services;
@@ -303,7 +302,7 @@ namespace Quizgenerator.Models.Question
                 if (matches.Count > 0)
                 {
                     List<XmlFile> files = new List<XmlFile>();
-                    foreach (var match in matches.Cast<Match>())
+                    foreach (var match in matches.Cast<System.Text.RegularExpressions.Match>())
                     {
                         //grab filenames
                         var filename = match.Value.Split('/')[1];

@@ -53,11 +53,11 @@ namespace Quizgenerator.Models.Question
         }
 
         /// <summary>
-        /// Case sensitivity is not read from the XML here, so a loaded question starts with the
-        /// default false.
+        /// Case sensitivity is read from the XML's usecase, where 1 means case-sensitive.
         /// </summary>
         public Shortanswer(XmlQuestion q) : base(q)
         {
+            IsCaseSensitive = q.IsCaseSensitive == 1;
         }
 
         public override XmlQuestion GetXmlQuestion()

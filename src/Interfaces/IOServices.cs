@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Quizgenerator.Interfaces
+{
+    public interface IOServices
+    {
+        IEnumerable<string> OpenMultipleFiles(string defaultPath, bool multipleFiles = true, string filter = "");
+        string SaveFile(string defaultPath, string filter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Quizgenerator.Interfaces
+{
+    public interface IXamlToHtmlConverter
+    {
+        string Convert(string xaml);
+    }
+}
