@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -75,6 +76,33 @@ namespace Quizgenerator.Controls
             set { SetValue(Base64SourceProperty, value); }
         }
 
+        private double width = double.NaN, height = double.NaN;
+
+        /// <summary>
+        /// The img's width and height: they size the shown image, now or once it is built.
+        /// </summary>
+        [DefaultValue(double.NaN)]
+        public double Width
+        {
+            get { return width; }
+            set { width = value; SizeImage(); }
+        }
+
+        [DefaultValue(double.NaN)]
+        public double Height
+        {
+            get { return height; }
+            set { height = value; SizeImage(); }
+        }
+
+        private void SizeImage()
+        {
+            var im = Child as Image;
+            if (im == null) return;
+            if (!double.IsNaN(width)) im.Width = width;
+            if (!double.IsNaN(height)) im.Height = height;
+        }
+
         /// <summary>
         /// The adorner needs a layer, which exists only after load, and it is attached to the
         /// current Child.
@@ -136,6 +164,7 @@ namespace Quizgenerator.Controls
             }
 
             this.Child = im;
+            SizeImage();
 
             // Every size change, including the first layout, is written to the stored image entry
             // as TargetWidth and TargetHeight.
