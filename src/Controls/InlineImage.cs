@@ -79,19 +79,20 @@ namespace Quizgenerator.Controls
         private double width = double.NaN, height = double.NaN;
 
         /// <summary>
-        /// The img's width and height: they size the shown image, now or once it is built.
+        /// The img's width and height: they size the shown image, now or once it is built, and
+        /// read its size, so a resize reaches the exported img.
         /// </summary>
         [DefaultValue(double.NaN)]
         public double Width
         {
-            get { return width; }
+            get { return Child is Image ? ((Image)Child).Width : width; }
             set { width = value; SizeImage(); }
         }
 
         [DefaultValue(double.NaN)]
         public double Height
         {
-            get { return height; }
+            get { return Child is Image ? ((Image)Child).Height : height; }
             set { height = value; SizeImage(); }
         }
 
