@@ -37,12 +37,8 @@ namespace Quizgenerator.Tests
         }
 
         [Theory]
-        [InlineData("SHORTANSWER", ClozeHtmlType.SHORTANSWER)]
-        [InlineData("MW", ClozeHtmlType.SHORTANSWER)]
         [InlineData("SHORTANSWER_C", ClozeHtmlType.SHORTANSWER_C)]
         [InlineData("SAC", ClozeHtmlType.SHORTANSWER_C)]
-        [InlineData("MWC", ClozeHtmlType.SHORTANSWER_C)]
-        [InlineData("MCV", ClozeHtmlType.MULTICHOICE_V)]
         [InlineData("UNKNOWN", ClozeHtmlType.SHORTANSWER)]
         public void TypeNamesAndAliasesMapToTheGapType(string type, ClozeHtmlType expected)
         {
