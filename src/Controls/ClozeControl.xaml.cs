@@ -50,12 +50,15 @@ namespace Quizgenerator.Controls
             // Writes back the parsed HtmlString, which can differ from the input. The resulting
             // nested callback returns at the guard above.
             cloze.ClozeData = cloze.ClozeBindingObject.ClozeHtml.HtmlString;
-            // Edits made inside the cloze flow back out through ClozeData.
+            // Edits made inside the cloze flow back out through ClozeData, and the RichTextEditor
+            // that holds this control writes its text back as on lost focus. A control in no
+            // editor stops at ClozeData.
             cloze.ClozeBindingObject.ClozeHtml.PropertyChanged += (s, args) =>
             {
                 if (args.PropertyName == "HtmlString")
                 {
                     cloze.ClozeData = cloze.ClozeBindingObject.ClozeHtml.HtmlString;
+                    cloze.FindParent<RichTextEditor>(cloze)?.RaiseLostFocusEvent();
                 }
             };
         }
