@@ -58,6 +58,13 @@ namespace Quizgenerator.Tests
 
             Assert.Equal(3, changed);
             Assert.Equal("{1:MULTICHOICE_H:%100%ja~%0%nein#falsch~%50%vielleicht}", cloze.HtmlString);
+
+            cloze.HtmlString = "{2:SA:=hier}";
+            changed = 0;
+            cloze.Entries[0].Answer = "dort";
+            cloze.Entries.Add(new ClozeHtmlEntry { Answer = "da" });
+            Assert.Equal(2, changed);
+            Assert.Equal("{2:SA:%100%dort~%0%da}", cloze.HtmlString);
         }
     }
 }

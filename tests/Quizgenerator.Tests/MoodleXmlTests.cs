@@ -1,8 +1,12 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using GalaSoft.MvvmLight.Ioc;
+using Quizgenerator.Interfaces;
 using Quizgenerator.Models.MoodleXml;
 using Quizgenerator.Models.Question;
 using Quizgenerator.Services;
+using Quizgenerator.ViewModels;
 using Xunit;
 
 namespace Quizgenerator.Tests
@@ -48,6 +52,45 @@ namespace Quizgenerator.Tests
             new XmlQuestionExporter().Save(questions, path, "$course$/Top/Export");
 
             Assert.Equal(before, TestQuestionFactory.Load(path).Select(Describe));
+        }
+
+        [Fact]
+        public void ExportKeepsMarkdownAsEscapedTextWithItsFormat()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "<quiz><question type=\"multichoice\"><name><text>M</text></name><correctfeedback format=\"markdown\">"
+                + "<text>Peter's &amp; Pauls *Antwort*</text></correctfeedback></question></quiz>");
+            var questions = TestQuestionFactory.Load(path);
+
+            new XmlQuestionExporter().Save(questions, path, "$course$/Top/Export");
+
+            var feedback = XDocument.Load(path).Descendants("correctfeedback").Single();
+            Assert.Equal("markdown", (string)feedback.Attribute("format"));
+            Assert.Equal("<text>Peter's &amp; Pauls *Antwort*</text>", feedback.Element("text").ToString());
+        }
+
+        [Fact]
+        public void ExportEmbedsTheStoredImagesOfTheText()
+        {
+            // The locator publishes itself, then stops at the WPF types, which don't load under Mono.
+            if (!SimpleIoc.Default.IsRegistered<IImageStorageService>())
+                SimpleIoc.Default.Register<IImageStorageService, ImageStorageService>();
+            Record.Exception(() => new ViewModelLocator());
+            ViewModelLocator.Instance.ImageStorageService.AddImage(new XmlFile { name = "a.png", encoding = "base64", ValueBase64 = "AQID" });
+            var question = new TrueFalse { QuestionText = "<img src=\"@@PLUGINFILE@@/fehlt.png\"><img src=\"@@PLUGINFILE@@/a.png\">" };
+
+            Assert.Equal(new[] { "a.png" }, question.GetXmlQuestion().Questiontext.Files.Select(f => f.name));
+        }
+
+        [Fact]
+        public void EssayWithoutResponseFormatImportsWithAnEmptyLabel()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "<quiz><question type=\"essay\"><name><text>A</text></name></question></quiz>");
+            var factory = new TestQuestionFactory();
+
+            Assert.Equal("", ((Essay)Assert.Single(TestQuestionFactory.Load(path, factory))).ResponseFormat);
+            Assert.Empty(factory.Messages);
         }
 
         [Fact]

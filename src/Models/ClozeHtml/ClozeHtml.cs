@@ -87,8 +87,8 @@ namespace Quizgenerator.Models.ClozeHtml
         private ObservableCollection<ClozeHtmlEntry> entries;
         /// <summary>
         /// The setter raises nothing and attaches no CollectionChanged handler, so a collection
-        /// assigned here (as Set does) no longer sets Parent on added entries or refreshes
-        /// HtmlString.
+        /// assigned here no longer sets Parent on added entries or refreshes HtmlString. Set
+        /// refills the constructor's collection instead.
         /// </summary>
         public ObservableCollection<ClozeHtmlEntry> Entries
         {
@@ -189,15 +189,15 @@ namespace Quizgenerator.Models.ClozeHtml
         }
 
         /// <summary>
-        /// Deep-copies the grade, type and entries. The new collection replaces the one that had
-        /// the constructor's handler, so the copies get no Parent and later entry edits do not
+        /// Deep-copies the grade, type and entries. The copies go into the collection that has
+        /// the constructor's handler, so they get this blank as Parent and later entry edits
         /// refresh HtmlString.
         /// </summary>
         public void Set(ClozeHtml cloze)
         {
             Grade = cloze.Grade;
             Type = cloze.Type;
-            Entries = new ObservableCollection<ClozeHtmlEntry>();
+            Entries.Clear();
             foreach (var entry in cloze.Entries)
             {
                 var t = new ClozeHtmlEntry();

@@ -25,10 +25,11 @@ namespace Quizgenerator.Models.MoodleXml
                 {
                     return doc.CreateTextNode(" ");
                 }
-                else if (ContainsHtml(text))
+                else if (Format != PlainTextFormat && Format != MarkdownFormat && ContainsHtml(text))
                 {
                     // Reading Text changes Format as a side effect, so serialization can overwrite
-                    // a format set earlier.
+                    // a format set earlier; plain text and markdown keep theirs and are written as
+                    // escaped text.
                     Format = HtmlFormat;
                     return doc.CreateCDataSection(text);
                 }

@@ -113,7 +113,7 @@ namespace Quizgenerator.Models.Question
         public Essay(XmlQuestion q)
             : base(q)
         {
-            // An unknown XML key gives an empty label instead of throwing.
+            // An unknown or missing XML key gives an empty label instead of throwing.
             ResponseFormat = GetResponseFormatDisplayText(q.responseformat);
             ResponseFieldLines = q.responsefieldlines;
             Attachments = GetAttachmentsDisplayText(q.attachments);
@@ -144,7 +144,7 @@ namespace Quizgenerator.Models.Question
 
         private string GetResponseFormatDisplayText(string key)
         {
-            return ResponseFormatMap.ContainsKey(key) ? ResponseFormatMap[key] : "";
+            return key != null && ResponseFormatMap.ContainsKey(key) ? ResponseFormatMap[key] : "";
         }
 
         private string GetResponseFormatXmlText(string value)

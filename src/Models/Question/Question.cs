@@ -304,17 +304,28 @@ namespace Quizgenerator.Models.Question
                     List<XmlFile> files = new List<XmlFile>();
                     foreach (var match in matches.Cast<System.Text.RegularExpressions.Match>())
                     {
-                        //grab filenames
-                        var filename = match.Value.Split('/')[1];
+                        //grab filenames, as the shown InlineImage looks them up
+                        var filename = match.Value.Replace("@@PLUGINFILE@@/", "");
 
                         //add image only if it is not already in the list
                         if (files.Where(f => f.name == filename).Any())
                             continue;
 
                         XmlFile image = ViewModelLocator.Instance.ImageStorageService.GetImage(filename);
-                        // Each image is resized before being embedded, and this mutates the stored
-                        // object.
-                        image.ResizeToTargetSize();
+                        // A file the storage does not hold cannot be embedded; the others still are.
+                        if (image == null)
+                            continue;
+                        try
+                        {
+                            // Each image is resized before being embedded, and this mutates the
+                            // stored object.
+                            image.ResizeToTargetSize();
+                        }
+                        catch (Exception e)
+                        {
+                            // An image that cannot be resized is embedded at its stored size.
+                            Debug.WriteLine(e.Message);
+                        }
 
                         files.Add(image);
                     }
