@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Quizgenerator.Models.ClozeHtml;
 
 namespace Quizgenerator.Services
@@ -151,12 +153,12 @@ namespace Quizgenerator.Services
 
     public int GetEntryFraction(ref string data)
     {
-      // The form %50%answer gives 50. = gives 100, and no prefix gives 0. A non-numeric percentage
-      // throws.
+      // The form %50%answer gives 50. = gives 100, and no prefix gives 0. A percentage with
+      // decimals, such as %33.33333%, is rounded to a whole one. A non-numeric percentage throws.
       if (data.StartsWith("%"))
       {
         data = data.Substring(1);
-        return int.Parse(Text(ref data, "%"));
+        return (int)Math.Round(decimal.Parse(Text(ref data, "%"), CultureInfo.InvariantCulture));
       }
       if (data.StartsWith("="))
       {
@@ -168,9 +170,10 @@ namespace Quizgenerator.Services
 
     public string GetEntryAnswer(ref string data)
     {
+      // A colon after the '#' belongs to the feedback, not to a tolerance.
       var index = data.IndexOf(':');
       string result = "";
-      if (index >= 0)
+      if (index >= 0 && (data.IndexOf('#') < 0 || index < data.IndexOf('#')))
       {
         result = Text(ref data, ":");
         data = ":" + data;

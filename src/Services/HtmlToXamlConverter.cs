@@ -66,9 +66,18 @@ namespace Quizgenerator.Services
 
             this.elementDictionary.Add("td", (node, doc) => doc.CreateElement(null, "TableCell", XamlNamespace));
 
-            this.elementDictionary.Add("ol", (node, doc) => doc.CreateElement(null, "List", XamlNamespace));
+            // A List shows bullets unless told otherwise, so an ordered list asks for numbers.
+            this.elementDictionary.Add(
+                "ol", (node, doc) =>
+                    {
+                        var list = doc.CreateElement(null, "List", XamlNamespace);
+                        list.SetAttribute("MarkerStyle", "Decimal");
+                        return list;
+                    });
 
             this.elementDictionary.Add("ul", (node, doc) => doc.CreateElement(null, "List", XamlNamespace));
+
+            this.elementDictionary.Add("li", (node, doc) => doc.CreateElement(null, "ListItem", XamlNamespace));
 
             this.elementDictionary.Add(
                 "img", (node, doc) => doc.CreateElement(null, "InlineImage", ControlsNamespace));
@@ -257,9 +266,9 @@ namespace Quizgenerator.Services
                     continue;
                 }
 
-                // A declaration without a colon has no second part and would throw. Names are
-                // matched exactly, so " font-size" with leading space is skipped.
-                var styleParts = style.Split(':');
+                // A declaration without a colon has no second part and would throw. Names and
+                // values are trimmed, so " font-size: 12px" matches font-size with "12px".
+                var styleParts = style.Split(':').Select(part => part.Trim()).ToArray();
                 if (!this.cssStyleDictionary.ContainsKey(styleParts[0]))
                 {
                     continue;

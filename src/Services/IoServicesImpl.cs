@@ -11,7 +11,8 @@ namespace Quizgenerator.Services
             var openFileDialog = new OpenFileDialog
             {
                 Multiselect = multipleFiles,
-                Filter = filter
+                Filter = filter,
+                InitialDirectory = defaultPath
             };
 
             // The dialog result is not checked. Cancelling leaves FileNames empty, so callers get
@@ -22,9 +23,11 @@ namespace Quizgenerator.Services
 
         public string SaveFile(string defaultPath, string filter)
         {
+            // The default path, such as the file of the last save, is the suggested file.
             var saveFileDialog = new SaveFileDialog
             {
-                Filter = filter
+                Filter = filter,
+                FileName = defaultPath
             };
 
             // ShowDialog returns bool?, and null counts as cancel. On cancel the caller gets ""

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Web;
 using System.Windows;
 using System.Windows.Markup;
@@ -43,9 +44,9 @@ namespace Quizgenerator.Services
             cssXamlToHtmlAttributes.Add("FontFamily", x => "font-family:" + x.Value + ";");
             cssXamlToHtmlAttributes.Add("FontStyle", x => "font-style:" + x.Value.ToLower() + ";");
             cssXamlToHtmlAttributes.Add("FontWeight", x => "font-weight:" + x.Value.ToLower() + ";");
-            cssXamlToHtmlAttributes.Add("FontSize", x => "font-size:" + x.Value + ";");
+            cssXamlToHtmlAttributes.Add("FontSize", x => "font-size:" + x.Value + "px;");
             cssXamlToHtmlAttributes.Add("Foreground", x => "color:" + ParseXamlColor(x.Value) + ";");
-            cssXamlToHtmlAttributes.Add("TextDecorations", x => "text-decoration:underline;");
+            cssXamlToHtmlAttributes.Add("TextDecorations", x => "text-decoration:" + x.Value.ToLower().Replace("strikethrough", "line-through").Replace(",", "") + ";");
             cssXamlToHtmlAttributes.Add("Padding", x => "padding:" + ParseXamlThickness(x.Value) + ";");
             cssXamlToHtmlAttributes.Add("Margin", x => "margin:" + ParseXamlThickness(x.Value) + ";");
             cssXamlToHtmlAttributes.Add("BorderThickness", x => "border-width:" + ParseXamlThickness(x.Value) + ";");
@@ -240,15 +241,16 @@ namespace Quizgenerator.Services
             for (int i = 0; i < values.Length; i++)
             {
                 double d;
-                if (double.TryParse(values[i], out d))
+                // XAML writes lengths with a dot whatever the culture, in pixels.
+                if (double.TryParse(values[i], NumberStyles.Float, CultureInfo.InvariantCulture, out d))
                 {
-                    // Values are rounded up to whole numbers, so "0.5" gives "1"; any part that
-                    // does not parse becomes "1".
-                    values[i] = Math.Ceiling(d).ToString();
+                    // Values are rounded up to whole numbers, so "0.5" gives "1px"; any part that
+                    // does not parse becomes "1px".
+                    values[i] = Math.Ceiling(d) + "px";
                 }
                 else
                 {
-                    values[i] = "1";
+                    values[i] = "1px";
                 }
             }
 
@@ -258,15 +260,15 @@ namespace Quizgenerator.Services
             {
                 // A single value is returned as written, without the rounding above.
                 case 1:
-                    ret = thickness;
+                    ret = thickness + "px";
                     break;
-                // Two XAML values are horizontal,vertical, so "2,5" becomes "5 2", CSS vertical
-                // then horizontal.
+                // Two XAML values are horizontal,vertical, so "2,5" becomes "5px 2px", CSS
+                // vertical then horizontal.
                 case 2:
                     ret = values[1] + " " + values[0];
                     break;
                 // XAML order is left,top,right,bottom and CSS is top,right,bottom,left, so
-                // "1,2,3,4" becomes "2 3 4 1". Any other count keeps only the first value.
+                // "1,2,3,4" becomes "2px 3px 4px 1px". Any other count keeps only the first value.
                 case 4:
                     ret = values[1] + " " + values[2] + " " + values[3] + " " + values[0];
                     break;

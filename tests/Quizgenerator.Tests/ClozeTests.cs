@@ -17,6 +17,10 @@ namespace Quizgenerator.Tests
             Assert.Equal(new[] { "100|4|0.1|genau", "50|5|2|", "0|6||nein" },
                 cloze.Entries.Select(e => e.Fraction + "|" + e.Answer + "|" + e.Tolerance + "|" + e.Feedback));
             Assert.Equal("{12:NUMERICAL:%100%4:0.1#genau~%50%5:2~%0%6#nein}", cloze.HtmlString);
+
+            cloze = new ClozeParser().Parse("{1:SA:%66.7%Paris#Richtig: Hauptstadt~%33.3%Lyon}");
+            Assert.Equal(new[] { "67|Paris||Richtig: Hauptstadt", "33|Lyon||" },
+                cloze.Entries.Select(e => e.Fraction + "|" + e.Answer + "|" + e.Tolerance + "|" + e.Feedback));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Quizgenerator.Services;
 using Quizgenerator.Utilities;
 using Xunit;
@@ -17,12 +19,20 @@ namespace Quizgenerator.Tests
                 + "<InlineUIContainer><qc:ClozeControl ClozeData=\"{}{1:SHORTANSWER:%100%Paris}\" /></InlineUIContainer>"
                 + "<Bold>a&lt;b</Bold></Paragraph>"
                 + "<List MarkerStyle=\"Decimal\"><ListItem><Paragraph>eins</Paragraph></ListItem></List>"
-                + "<Paragraph><qc:InlineImage Filename=\"@@PLUGINFILE@@/a.png\" Height=\"20\" /></Paragraph></FlowDocument>";
-
-            Assert.Equal("<p style=\"text-align:Center;color:#112233;\"><span>Die&nbsp;Stadt</span>"
-                + "<span>{1:SHORTANSWER:%100%Paris}</span><b>a&lt;b</b></p>"
-                + "<ol><li><p>eins</p></li></ol><p><img src=\"@@PLUGINFILE@@/a.png\" height=\"20\"></p>",
-                new XamlToHtmlConverter().Convert(xaml));
+                + "<Paragraph Margin=\"0.5,2.5,0,10\"><qc:InlineImage Filename=\"@@PLUGINFILE@@/a.png\" Height=\"20\" /></Paragraph></FlowDocument>";
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("<p style=\"text-align:Center;color:#112233;\"><span>Die&nbsp;Stadt</span>"
+                    + "<span>{1:SHORTANSWER:%100%Paris}</span><b>a&lt;b</b></p><ol><li><p>eins</p></li></ol>"
+                    + "<p style=\"margin:3px 0px 10px 1px;\"><img src=\"@@PLUGINFILE@@/a.png\" height=\"20\"></p>",
+                    new XamlToHtmlConverter().Convert(xaml));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -36,14 +46,17 @@ namespace Quizgenerator.Tests
         public void HtmlToXamlBuildsFlowElementsForHtmlWithoutGaps()
         {
             const string html = "<div><p style=\"font-weight:bold;text-decoration:underline\">Hallo <i>Welt</i> &amp; mehr</p>"
-                + "<img src=\"@@PLUGINFILE@@/a.png\" width=\"40\" height=\"30\"><span></span></div>";
+                + "<img src=\"@@PLUGINFILE@@/a.png\" width=\"40\" height=\"30\"><span></span>"
+                + "<ol><li><p style=\"font-style: italic; font-size: 12px\">eins</p></li></ol></div>";
 
             Assert.Equal("<Section xml:space=\"preserve\" xmlns:cloze=\"clr-namespace:Quizgenerator.Controls;assembly=Quizgenerator\" "
                 + "xmlns:controls=\"clr-namespace:Quizgenerator.Controls;assembly=Quizgenerator\" "
                 + "xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\"><Section>"
                 + "<Paragraph FontWeight=\"Bold\" TextDecorations=\"Underline\">Hallo <Italic>Welt</Italic> &amp; mehr</Paragraph>"
                 + "<InlineImage Filename=\"@@PLUGINFILE@@/a.png\" Width=\"40\" Height=\"30\" "
-                + "xmlns=\"clr-namespace:Quizgenerator.Controls;assembly=Quizgenerator\" /><Run /></Section></Section>",
+                + "xmlns=\"clr-namespace:Quizgenerator.Controls;assembly=Quizgenerator\" /><Run />"
+                + "<List MarkerStyle=\"Decimal\"><ListItem><Paragraph FontStyle=\"Italic\" FontSize=\"12px\">eins</Paragraph></ListItem></List>"
+                + "</Section></Section>",
                 new HtmlToXamlConverter().Convert(html));
             Assert.Null(new HtmlToXamlConverter().Convert(""));
         }
