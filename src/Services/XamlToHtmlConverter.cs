@@ -51,7 +51,7 @@ namespace Quizgenerator.Services
             cssXamlToHtmlAttributes.Add("Margin", x => "margin:" + ParseXamlThickness(x.Value) + ";");
             cssXamlToHtmlAttributes.Add("BorderThickness", x => "border-width:" + ParseXamlThickness(x.Value) + ";");
             cssXamlToHtmlAttributes.Add("BorderBrush", x => "border-color:" + ParseXamlColor(x.Value) + ";");
-            cssXamlToHtmlAttributes.Add("TextIndent", x => "text-indent:" + x.Value + ";");
+            cssXamlToHtmlAttributes.Add("TextIndent", x => "text-indent:" + x.Value + "px;");
             cssXamlToHtmlAttributes.Add("TextAlignment", x => "text-align:" + x.Value + ";");
             cssXamlToHtmlAttributes.Add("Width", x => "width:" + x.Value + ";");
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -64,21 +65,25 @@ namespace Quizgenerator.ViewModels
                 return clozeClickedCommand
                     ?? (clozeClickedCommand = new RelayCommand<ClozeBindingObject>(s =>
                     {
+                        // The handler moves from the last gap to the clicked one, so each gap has
+                        // it at most once.
+                        if (SelectedCloze != null && SelectedCloze.ClozeHtml != null)
+                            SelectedCloze.ClozeHtml.PropertyChanged -= OnSelectedClozeChanged;
                         SelectedCloze = s;
-                        // A handler is attached on every click and never detached, so clicking the
-                        // same gap repeatedly adds more subscriptions to it.
-                        SelectedCloze.ClozeHtml.PropertyChanged += (sender, args) =>
-                        {
-                            // The tolerance column depends on the gap type, so a type change has
-                            // to refresh its width.
-                            if (args.PropertyName == "TypeAsEnum")
-                                RaisePropertyChanged(ToleranceColumnWidthPropertyName);
-                        };
+                        SelectedCloze.ClozeHtml.PropertyChanged += OnSelectedClozeChanged;
                         // Refreshes the width straight away for the newly selected gap, which may
                         // have a different type than the last one.
                         RaisePropertyChanged(ToleranceColumnWidthPropertyName);
                     }));
             }
+        }
+
+        private void OnSelectedClozeChanged(object sender, PropertyChangedEventArgs args)
+        {
+            // The tolerance column depends on the gap type, so a type change has to refresh its
+            // width.
+            if (args.PropertyName == "TypeAsEnum")
+                RaisePropertyChanged(ToleranceColumnWidthPropertyName);
         }
 
         /// <summary>

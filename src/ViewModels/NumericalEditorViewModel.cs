@@ -131,9 +131,10 @@ namespace Quizgenerator.ViewModels
                     delegate
                     {
                         var newUnit = new Unit();
-                        // Runs without a CanExecute check, so Question must be set.
                         Question.Units.Add(newUnit);
-                    }));
+                    },
+                    // Without a question, as after its deletion, there is nothing to add to.
+                    () => Question != null));
             }
         }
 
@@ -197,7 +198,9 @@ namespace Quizgenerator.ViewModels
                 x =>
                 {
                     // A numerical question always gets exactly one editable Answer; if the list is
-                    // empty, a new answer is created and added to the question.
+                    // empty, a new answer is created and added to the question. Any other
+                    // selection leaves no answer to edit.
+                    Answer = null;
                     Question = x.Question as Numerical;
                     if (Question == null) return;
                     // Only the first answer is edited; any further answers in the question are

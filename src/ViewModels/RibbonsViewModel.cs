@@ -366,9 +366,10 @@ namespace Quizgenerator.ViewModels
                         }
 
                         //3. Remove all loaded Questiosn and add the new loaded ones
+                        // When no file was chosen or no question was loaded, the current questions
+                        // stay.
+                        if (questions.Count == 0) return;
                         Messenger.Default.Send(new RemoveAllQuestions());
-                        // Sent even when no file was chosen or no question was loaded, so an empty
-                        // selection still clears the current questions and adds an empty list.
                         Messenger.Default.Send(new AddLoadedQuestions(questions));
                     }));
             }
