@@ -78,6 +78,9 @@ namespace Quizgenerator.Controls
         private void ClozeControl_OnLoaded(object sender, RoutedEventArgs e)
         {
             var layer = AdornerLayer.GetAdornerLayer(myContent);
+            // A control that is loaded again drops the marker of its last load first.
+            if (adorner != null)
+                (VisualTreeHelper.GetParent(adorner) as AdornerLayer)?.Remove(adorner);
 
             adorner = new ClozeMarkerAdorner(this);
             adorner.MouseLeftButtonUp += (s, args) =>

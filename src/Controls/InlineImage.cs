@@ -104,16 +104,21 @@ namespace Quizgenerator.Controls
             if (!double.IsNaN(height)) im.Height = height;
         }
 
+        private ResizingAdorner adorner;
+
         /// <summary>
         /// The adorner needs a layer, which exists only after load, and it is attached to the
-        /// current Child.
+        /// current Child. It runs on every load of this element or of a new Child, and the
+        /// adorner of the last one is removed first.
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
         {
+            if (adorner != null)
+                (VisualTreeHelper.GetParent(adorner) as AdornerLayer)?.Remove(adorner);
             var layer = AdornerLayer.GetAdornerLayer(Child);
             if (layer != null)
             {
-                layer.Add(new ResizingAdorner(Child));
+                layer.Add(adorner = new ResizingAdorner(Child));
             }            
         }
 
@@ -165,15 +170,15 @@ namespace Quizgenerator.Controls
             }
 
             this.Child = im;
+            im.Loaded += OnLoaded;
             SizeImage();
 
             // Every size change, including the first layout, is written to the stored image entry
             // as TargetWidth and TargetHeight.
             im.SizeChanged += (sender, args) =>
             {
-                // Uses the segment after the first '/', e.g. "@@PLUGINFILE@@/a.png" gives "a.png".
-                // Filename must contain a '/'.
-                var xmlFile = ViewModelLocator.Instance.ImageStorageService.GetImage(Filename.Split('/')[1]);
+                // The same lookup as OnFilenameChanged: "@@PLUGINFILE@@/a.png" gives "a.png".
+                var xmlFile = ViewModelLocator.Instance.ImageStorageService.GetImage(Filename.Replace("@@PLUGINFILE@@/", ""));
                 xmlFile.TargetHeight = args.NewSize.Height;
                 xmlFile.TargetWidth = args.NewSize.Width;
             };

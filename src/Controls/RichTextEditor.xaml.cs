@@ -184,6 +184,8 @@ namespace Quizgenerator.Controls
             inlineUiContainer.Child = clozeControl;
 
             InsertInline(this, inlineUiContainer);
+            // A cloze that did not reach the document is neither selected nor reported.
+            if (!Document.ContentStart.IsInSameDocument(inlineUiContainer.ContentStart)) return;
             // Selecting the new cloze is deferred until the dispatcher is idle, so the inserted
             // control is laid out before it is highlighted and reported.
             Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.ApplicationIdle,
