@@ -105,10 +105,10 @@ namespace Quizgenerator.Models.ClozeHtml
         {
             get
             {
-                // An unknown or empty type name maps to enum value 0 instead of throwing. Several
+                // An unknown or empty type name maps to SHORTANSWER instead of throwing. Several
                 // aliases map to the same value, so TypeAsEnum does not round-trip to the exact
                 // name stored in Type.
-                return (ClozeHtmlType)(ClozeTypes.ContainsKey(Type) ? (int)ClozeTypes[Type] : 0);
+                return ClozeTypes.ContainsKey(Type) ? ClozeTypes[Type] : ClozeHtmlType.SHORTANSWER;
             }
             set
             {
@@ -157,10 +157,9 @@ namespace Quizgenerator.Models.ClozeHtml
                 }
 
                 RaisePropertyChanging(HtmlStringPropertyName);
-                var x = Parse(value);
                 // Set copies the parsed values into this instance so that bindings keep the same
                 // object.
-                Set(x);
+                Set(Parse(value));
                 RaisePropertyChanged(HtmlStringPropertyName);
             }
         }
@@ -250,11 +249,11 @@ namespace Quizgenerator.Models.ClozeHtml
         /// in reverse (value to key). The backslash is escaped first, so the backslashes added for
         /// the other characters are not escaped again.
         /// </summary>
-        private string Escape(string @string)
+        private string Escape(string text)
         {
             foreach (var pair in Services.ClozeParser.Escaping.OrderBy(p => p.Value != @"\"))
-                @string = @string.Replace(pair.Value, pair.Key);
-            return @string;
+                text = text.Replace(pair.Value, pair.Key);
+            return text;
         }
 
 

@@ -111,11 +111,11 @@ namespace Quizgenerator.Models.ClozeHtml
         }
 
 
-        private int correctness = 0;
+        private int fraction = 0;
         /// <summary>
         /// The <see cref="Fraction" /> property's name.
         /// </summary>
-        public const string CorrectnessPropertyName = "Fraction";
+        public const string FractionPropertyName = "Fraction";
 
         /// <summary>
         /// Sets and gets the Fraction property.
@@ -125,19 +125,19 @@ namespace Quizgenerator.Models.ClozeHtml
         {
             get
             {
-                return correctness;
+                return fraction;
             }
 
             set
             {
-                if (correctness == value)
+                if (fraction == value)
                 {
                     return;
                 }
 
-                RaisePropertyChanging(CorrectnessPropertyName);
-                correctness = value;
-                RaisePropertyChanged(CorrectnessPropertyName);
+                RaisePropertyChanging(FractionPropertyName);
+                fraction = value;
+                RaisePropertyChanged(FractionPropertyName);
                 if (Parent != null)
                     Parent.EntryChanged();
             }
@@ -173,7 +173,7 @@ namespace Quizgenerator.Models.ClozeHtml
             tolerance = entry.Tolerance;
             // Reads the other entry's private field, which holds the same value as its Fraction
             // property.
-            correctness = entry.correctness;
+            fraction = entry.fraction;
         }
         #endregion
     }

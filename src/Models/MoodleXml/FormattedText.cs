@@ -12,7 +12,7 @@ namespace Quizgenerator.Models.MoodleXml
     {
         private string text;
 
-        private string ft;
+        private string format;
         [XmlElement("text")]
         public XmlNode Text
         {
@@ -44,14 +44,14 @@ namespace Quizgenerator.Models.MoodleXml
             }
         }
         [XmlAttribute("format")]
-        public string Format { get => ft; set => ft = value; }
+        public string Format { get => format; set => format = value; }
         [XmlIgnore]
         public string Content { get => text; set => text = value; }
 
-        private XmlFile[] fu;
+        private XmlFile[] files;
 
         [XmlElement("file")]
-        public XmlFile[] Files { get => fu; set => fu = value; }
+        public XmlFile[] Files { get => files; set => files = value; }
 
         #region formats
         private const string HtmlFormat = "html";

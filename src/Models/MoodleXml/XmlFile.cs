@@ -41,14 +41,14 @@ namespace Quizgenerator.Models.MoodleXml
         {
 
             var image = new BitmapImage();
-            var tmpStream = new MemoryStream(Convert.FromBase64String(ValueBase64));
+            var stream = new MemoryStream(Convert.FromBase64String(ValueBase64));
  
             image.BeginInit();
             // With CacheOption None, decoding may be deferred and still need the stream, so
-            // tmpStream is deliberately left open.
+            // it is deliberately left open.
             image.CacheOption = BitmapCacheOption.None;
             image.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;            
-            image.StreamSource = tmpStream;
+            image.StreamSource = stream;
             image.DecodePixelWidth = (int)TargetWidth;
             image.DecodePixelHeight = (int)TargetHeight;
             image.Rotation = Rotation.Rotate0;

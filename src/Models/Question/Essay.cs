@@ -19,7 +19,7 @@ namespace Quizgenerator.Models.Question
 
         private const int RESPONSE_FIELD_LINES = 5;
 
-        public string DisplayType
+        public new string DisplayType
         {
             get { return "Freitext"; }
         }

@@ -14,21 +14,21 @@ namespace Quizgenerator.Models.Question
     {
         private const string Type = "matching";
 
-        public string DisplayType
+        public new string DisplayType
         {
             get { return "Zuordnung"; }
         }
 
         public const string SubquestionsPropertyName = "Subquestions";
-        private ObservableCollection<Subquestion> subquestion = new ObservableCollection<Subquestion>();
+        private ObservableCollection<Subquestion> subquestions = new ObservableCollection<Subquestion>();
         public ObservableCollection<Subquestion> Subquestions
         {
-            get { return subquestion; }
+            get { return subquestions; }
             set
             {
-                if (subquestion == value) return;
+                if (subquestions == value) return;
                 RaisePropertyChanging(SubquestionsPropertyName);
-                subquestion = value;
+                subquestions = value;
                 RaisePropertyChanged(SubquestionsPropertyName);
             }
         }

@@ -13,7 +13,7 @@ namespace Quizgenerator.Models.Question
     {
         private const string Type = "truefalse";
 
-        public string DisplayType
+        public new string DisplayType
         {
             get { return "Wahr-Falsch"; }
         }
