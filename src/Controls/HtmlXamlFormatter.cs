@@ -44,8 +44,7 @@ namespace Quizgenerator.Controls
             // The whole FlowDocument element is serialised, so the converter receives XAML rooted
             // at FlowDocument.
             var xaml = FlowDocumentToXaml(document);
-            var html = xamlToHtmlConverter.Convert(xaml);
-            return html;
+            return xamlToHtmlConverter.Convert(xaml);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Quizgenerator.Services
     private readonly Dictionary<string, string> substitutions = new Dictionary<string, string>();
     /// <summary>
     /// These escapes would otherwise act as separators, so they are hidden before splitting on ~
-    /// and restored by Resubstitut.
+    /// and restored by Resubstitute.
     /// </summary>
     private List<string> controlChars = new List<string> {@"\~", @"\#", @"\:", @"\%"};
 
@@ -36,28 +36,28 @@ namespace Quizgenerator.Services
 
     public ClozeHtml Parse(string data)
     {
-      var tmp = new ClozeHtml();
+      var cloze = new ClozeHtml();
       // Removes the enclosing braces. The input must be at least two characters long.
       data = data.Substring(1, data.Length - 2);
-      tmp.Grade = GetGrade(ref data);
-      tmp.Type = GetType(ref data);
+      cloze.Grade = GetGrade(ref data);
+      cloze.Type = GetType(ref data);
       var entries = GetEntries(ref data);
       foreach (var clozeEntry in entries)
       {
-        tmp.Entries.Add(clozeEntry);    
+        cloze.Entries.Add(clozeEntry);    
       }      
       // A missing type, meaning no second colon, gives null. An unparsable grade throws earlier in
       // GetGrade.
-      if (string.IsNullOrEmpty(tmp.Type))
+      if (string.IsNullOrEmpty(cloze.Type))
         return null;
-      return tmp;
+      return cloze;
     }
    
     /// <summary>
     /// Returns the text before the first separator and leaves the rest after it. If the separator
     /// is missing, it returns empty and leaves the data unchanged.
     /// </summary>
-    public string Text(ref string data, string separator)
+    public string TextBefore(ref string data, string separator)
     {
       var index = data.IndexOf(separator);
       if (index < 0)
@@ -69,17 +69,17 @@ namespace Quizgenerator.Services
 
     public int GetGrade(ref string data)
     {
-      return int.Parse(Text(ref data, ":"));
+      return int.Parse(TextBefore(ref data, ":"));
     }
 
     public string GetType(ref string data)
     {
-      return Text(ref data, ":");
+      return TextBefore(ref data, ":");
     }
 
     public List<ClozeHtmlEntry> GetEntries(ref string data)
     {
-      data = RelaceEscapeSequence(data);
+      data = ReplaceEscapeSequences(data);
       var entryData = data.Split('~');
 
       var entries = new List<ClozeHtmlEntry>();
@@ -91,21 +91,20 @@ namespace Quizgenerator.Services
       return entries;
     }
 
-    public string RelaceEscapeSequence(string data)
+    public string ReplaceEscapeSequences(string data)
     {      
       foreach (var controlChar in controlChars)
       {
-        string key = GetSub(data);
-        string value = controlChar;
-        data = data.Replace(value, key);
-        // Dictionary.Add throws on a duplicate key. GetSub avoids this by skipping keys that are
-        // already present.
-        substitutions.Add(key, value);
+        string key = GetSubstitutionKey(data);
+        data = data.Replace(controlChar, key);
+        // Dictionary.Add throws on a duplicate key. GetSubstitutionKey avoids this by skipping keys
+        // that are already present.
+        substitutions.Add(key, controlChar);
       }
       return data;
     }
 
-    public string GetSub(string data)
+    public string GetSubstitutionKey(string data)
     {
       var newKey = counter.ToString() ;
       while (data.Contains(newKey) || substitutions.ContainsKey(newKey))
@@ -118,23 +117,22 @@ namespace Quizgenerator.Services
     
     public ClozeHtmlEntry GetEntry(string data)
     {    
-      var tmp = new ClozeHtmlEntry();
+      var entry = new ClozeHtmlEntry();
       // The order matters because each step consumes a prefix: fraction, then answer up to : or #,
       // then :tolerance, then #feedback.
-      tmp.Fraction = GetEntryFraction(ref data);
-      tmp.Answer = GetEntryAnswer(ref data);
-      tmp.Tolerance = GetEntryTolerance(ref data);
-      tmp.Feedback = GetEntryFeedback(ref data);
-      Resubstitut(tmp);
+      entry.Fraction = GetEntryFraction(ref data);
+      entry.Answer = GetEntryAnswer(ref data);
+      entry.Tolerance = GetEntryTolerance(ref data);
+      entry.Feedback = GetEntryFeedback(ref data);
+      Resubstitute(entry);
 
-      return tmp;
+      return entry;
     }
 
-    public void Resubstitut(ClozeHtmlEntry entry)
+    public void Resubstitute(ClozeHtmlEntry entry)
     {
-      foreach (var keyValuePair in substitutions)
+      foreach (var sub in substitutions)
       {
-        var sub = keyValuePair;
         entry.Answer = entry.Answer.Replace(sub.Key, sub.Value);
         entry.Feedback = entry.Feedback.Replace(sub.Key, sub.Value);
         entry.Tolerance = entry.Tolerance.Replace(sub.Key, sub.Value);
@@ -142,9 +140,8 @@ namespace Quizgenerator.Services
 
       // Escaped text is restored only after splitting. A token that reappears inside the restored
       // text is not replaced again.
-      foreach (var keyValuePair in Escaping)
+      foreach (var sub in Escaping)
       {
-        var sub = keyValuePair;
         entry.Answer = entry.Answer.Replace(sub.Key, sub.Value);
         entry.Feedback = entry.Feedback.Replace(sub.Key, sub.Value);
         entry.Tolerance = entry.Tolerance.Replace(sub.Key, sub.Value);        
@@ -158,7 +155,7 @@ namespace Quizgenerator.Services
       if (data.StartsWith("%"))
       {
         data = data.Substring(1);
-        return (int)Math.Round(decimal.Parse(Text(ref data, "%"), CultureInfo.InvariantCulture));
+        return (int)Math.Round(decimal.Parse(TextBefore(ref data, "%"), CultureInfo.InvariantCulture));
       }
       if (data.StartsWith("="))
       {
@@ -175,7 +172,7 @@ namespace Quizgenerator.Services
       string result = "";
       if (index >= 0 && (data.IndexOf('#') < 0 || index < data.IndexOf('#')))
       {
-        result = Text(ref data, ":");
+        result = TextBefore(ref data, ":");
         data = ":" + data;
       }
       else
@@ -183,7 +180,7 @@ namespace Quizgenerator.Services
         index = data.IndexOf('#');
         if (index >= 0)
         {
-          result = Text(ref data, "#");
+          result = TextBefore(ref data, "#");
           data = "#" + data;
         }
         else
@@ -204,7 +201,7 @@ namespace Quizgenerator.Services
       var index = data.IndexOf('#');
       if (index >= 0)
       {
-        var tolerance = Text(ref data, "#");
+        var tolerance = TextBefore(ref data, "#");
         data = "#" + data;
         return tolerance;
       }

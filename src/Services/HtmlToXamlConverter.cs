@@ -29,7 +29,7 @@ namespace Quizgenerator.Services
         private readonly Dictionary<string, Func<string, KeyValuePair<string, string>>> cssStyleDictionary =
             new Dictionary<string, Func<string, KeyValuePair<string, string>>>();
 
-        private readonly List<Func<string, string>> inlineTextPipline = new List<Func<string, string>>(); 
+        private readonly List<Func<string, string>> inlineTextPipeline = new List<Func<string, string>>(); 
 
         public HtmlToXamlConverter()
         {
@@ -136,7 +136,7 @@ namespace Quizgenerator.Services
 
         private void InitInlineTextPipeline()
         {
-            this.inlineTextPipline.Add(System.Net.WebUtility.HtmlDecode);
+            this.inlineTextPipeline.Add(System.Net.WebUtility.HtmlDecode);
         }
 
         private void Process(HtmlNode htmlNode, XmlDocument xmlDoc, XmlElement xmlNode)
@@ -183,15 +183,13 @@ namespace Quizgenerator.Services
         private void ProcessText(HtmlNode htmlChildNode, XmlDocument xmlDoc, XmlElement xmlNode)
         {
             // Inline text is what the text will be after filters have been applied to it. Where as the raw text is the original text.
-            string text = inlineTextPipline.Aggregate(htmlChildNode.InnerText, (current, filter) => filter.Invoke(current));
+            string text = inlineTextPipeline.Aggregate(htmlChildNode.InnerText, (current, filter) => filter.Invoke(current));
 
             // Gap markers look like "{1:SHORTANSWER:answer}": the grade's digits, a colon, uppercase
             // letters and underscores, a colon, then everything up to the next closing brace.
             Regex regex = new Regex(@"\{([0-9]+:[A-Z_]+:[^\}]+)\}");
 
             var matches = regex.Matches(text);
-
-            int firstCloseCloze = 0;
 
             foreach (var match in matches.Cast<Match>())
             {
@@ -210,7 +208,7 @@ namespace Quizgenerator.Services
                 clozeNode.SetAttribute("ClozeData", "{}" + match.Value);
 
                 // extract text before the cloze deletion                
-                string textBefore = text.Substring(firstCloseCloze, text.IndexOf(match.Value) - firstCloseCloze);
+                string textBefore = text.Substring(0, text.IndexOf(match.Value));
 
                 var textNode = xmlDoc.CreateTextNode(textBefore);
 

@@ -37,8 +37,7 @@ namespace Quizgenerator.Services
             // An unknown type throws KeyNotFoundException, so check HasType first.
             var questionType = QuestionTypes[type];
             // Requires a public constructor that takes an XmlQuestion.
-            var instanceOfQuestion = Activator.CreateInstance(questionType, q);
-            return instanceOfQuestion as Question;
+            return Activator.CreateInstance(questionType, q) as Question;
         }
 
         public bool HasType(string type)

@@ -154,25 +154,25 @@ namespace Quizgenerator.Services
                     if (attribute.Name== "ClozeData")
                     {
                         Debug.WriteLine("converter: " + attribute.Value);
-                        var newHtmlNote = htmlNode.OwnerDocument.CreateTextNode(attribute.Value.Replace("{}",""));
+                        var newHtmlNode = htmlNode.OwnerDocument.CreateTextNode(attribute.Value.Replace("{}",""));
                         
-                        htmlNode.AppendChild(newHtmlNote);
+                        htmlNode.AppendChild(newHtmlNode);
                         shouldContinue = false;
-                        return newHtmlNote;
+                        return newHtmlNode;
                     }
                 }
             }
             else if (xamlToHtml.ContainsKey(xmlNode.Name))
             {
-                var newHtmlNote = htmlNode.OwnerDocument.CreateElement(xamlToHtml[xmlNode.Name](xmlNode));
+                var newHtmlNode = htmlNode.OwnerDocument.CreateElement(xamlToHtml[xmlNode.Name](xmlNode));
                 // The outermost Section is the document root; by default its styles are left out
                 // so the editor's defaults do not end up in the exported HTML.
                 if (!SkipRootSectionStyle || xmlNode.Name != "Section" || xmlNode.ParentNode.Name != "#document")
-                    ApplyAttributes(xmlNode, newHtmlNote);
-                htmlNode.AppendChild(newHtmlNote);
+                    ApplyAttributes(xmlNode, newHtmlNode);
+                htmlNode.AppendChild(newHtmlNode);
 
                 shouldContinue = true;
-                return newHtmlNote;
+                return newHtmlNode;
             }
 
             shouldContinue = true;
