@@ -23,8 +23,7 @@ namespace Quizgenerator.ViewModels
         /// </summary>
         private const string DefaultSavePath = @"";
         /// <summary>
-        /// Entries are built in RegisterMessages with Selected set directly, so this constant is
-        /// not what sets it.
+        /// Every listed question starts checked.
         /// </summary>
         private const bool DefaultSelection = true;
 
@@ -286,7 +285,7 @@ namespace Quizgenerator.ViewModels
                                                                  Entries = new ObservableCollection<ExportListItemModel>(x.Questions.Select(p=> new ExportListItemModel
                                                                                                                                                  {
                                                                                                                                                      Question = p
-                                                                                                                                                   , Selected = true
+                                                                                                                                                   , Selected = DefaultSelection
                                                                                                                                                  }));
                                                              }); 
         }

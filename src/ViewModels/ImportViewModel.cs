@@ -79,7 +79,7 @@ namespace Quizgenerator.ViewModels
 
         #endregion
 
-        #region OkOmmand
+        #region OkCommand
 
         private RelayCommand okCommand;
         public RelayCommand OkCommand =>

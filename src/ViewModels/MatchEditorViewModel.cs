@@ -63,8 +63,7 @@ namespace Quizgenerator.ViewModels
                     {
                         // Empty strings rather than null, so bound text boxes and the export start
                         // from empty text.
-                        var subquestion = new Subquestion() { Question = "", Answer = "" };
-                        Question.Subquestions.Add(subquestion);
+                        Question.Subquestions.Add(new Subquestion() { Question = "", Answer = "" });
                     }));
             }
         }

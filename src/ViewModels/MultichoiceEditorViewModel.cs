@@ -101,10 +101,9 @@ namespace Quizgenerator.ViewModels
                     ?? (addLineCommand = new RelayCommand(
                     () =>
                     {
-                        var answer = new Answer();
                         // The add command has no can-execute check, so it relies on Question being
                         // set before it runs.
-                        Question.Answers.Add(answer);
+                        Question.Answers.Add(new Answer());
                     }));
             }
         }

@@ -130,8 +130,7 @@ namespace Quizgenerator.ViewModels
                     ?? (addLineCommand = new RelayCommand(
                     delegate
                     {
-                        var newUnit = new Unit();
-                        Question.Units.Add(newUnit);
+                        Question.Units.Add(new Unit());
                     },
                     // Without a question, as after its deletion, there is nothing to add to.
                     () => Question != null));

@@ -92,8 +92,7 @@ namespace Quizgenerator.ViewModels
                                                    // whoever handles AddNewQuestion decides where it
                                                    // goes, and this view model keeps no reference to
                                                    // it.
-                                                   var m = new AddNewQuestion { Question = new Cloze() };
-                                                   Messenger.Default.Send(m);
+                                                   Messenger.Default.Send(new AddNewQuestion { Question = new Cloze() });
                                                }));
             }
         }
@@ -114,8 +113,7 @@ namespace Quizgenerator.ViewModels
                 return newTrueFalseCommand ?? (newTrueFalseCommand = new RelayCommand(
                                                    () =>
                                                    {
-                                                       var m = new AddNewQuestion { Question = new TrueFalse() };
-                                                       Messenger.Default.Send(m);
+                                                       Messenger.Default.Send(new AddNewQuestion { Question = new TrueFalse() });
                                                    }));
             }
         }
@@ -136,8 +134,7 @@ namespace Quizgenerator.ViewModels
                 return newMultichoiceCommand ?? (newMultichoiceCommand = new RelayCommand(
                                                      () =>
                                                      {
-                                                         var m = new AddNewQuestion { Question = new Multichoice() };
-                                                         Messenger.Default.Send(m);
+                                                         Messenger.Default.Send(new AddNewQuestion { Question = new Multichoice() });
                                                      }));
             }
         }
@@ -158,8 +155,7 @@ namespace Quizgenerator.ViewModels
                 return newEssayCommand ?? (newEssayCommand = new RelayCommand(
                                                () =>
                                                {
-                                                   var m = new AddNewQuestion { Question = new Essay() };
-                                                   Messenger.Default.Send(m);
+                                                   Messenger.Default.Send(new AddNewQuestion { Question = new Essay() });
                                                }));
             }
         }
@@ -180,8 +176,7 @@ namespace Quizgenerator.ViewModels
                 return newShortanswerCommand ?? (newShortanswerCommand = new RelayCommand(
                                                      () =>
                                                      {
-                                                         var m = new AddNewQuestion { Question = new Shortanswer() };
-                                                         Messenger.Default.Send(m);
+                                                         Messenger.Default.Send(new AddNewQuestion { Question = new Shortanswer() });
                                                      }));
             }
         }
@@ -202,8 +197,7 @@ namespace Quizgenerator.ViewModels
                 return newNumericalCommand ?? (newNumericalCommand = new RelayCommand(
                                                    () =>
                                                    {
-                                                       var m = new AddNewQuestion { Question = new Numerical() };
-                                                       Messenger.Default.Send(m);
+                                                       Messenger.Default.Send(new AddNewQuestion { Question = new Numerical() });
                                                    }));
             }
         }
@@ -224,8 +218,7 @@ namespace Quizgenerator.ViewModels
                 return newMatchCommand ?? (newMatchCommand = new RelayCommand(
                                                () =>
                                                {
-                                                   var m = new AddNewQuestion { Question = new Match() };
-                                                   Messenger.Default.Send(m);
+                                                   Messenger.Default.Send(new AddNewQuestion { Question = new Match() });
                                                }));
             }
         }
@@ -277,14 +270,14 @@ namespace Quizgenerator.ViewModels
                     {
                         // Declared as null first so the lambda can refer to its own delegate when
                         // unregistering; a single-statement declaration could not capture itself.
-                        Action<AllQuestions> deleg = null;
-                        deleg = x =>
+                        Action<AllQuestions> handler = null;
+                        handler = x =>
                         {
                             // The path from the previous save is passed back as the starting
                             // suggestion and then overwritten with whatever the dialog returns, so
                             // a cancelled dialog that yields an empty or blank string clears the
                             // remembered path and nothing is written.
-                            saveAsPath = iOServices.SaveFile(saveAsPath, "Quizgenerator quiz-Format(*.quiz)|*.quiz");
+                            saveAsPath = ioServices.SaveFile(saveAsPath, "Quizgenerator quiz-Format(*.quiz)|*.quiz");
                             if (!string.IsNullOrWhiteSpace(saveAsPath))
                             {
                                 // The category name passed to the exporter is fixed for every
@@ -295,13 +288,13 @@ namespace Quizgenerator.ViewModels
                             // produces at most one dialog; without this, every later
                             // RequestQuestions reply would reopen the save dialog once per earlier
                             // click.
-                            Messenger.Default.Unregister(this, deleg);
+                            Messenger.Default.Unregister(this, handler);
                         };
 
                         // Registration must happen before the request is sent, because a reply
                         // sent synchronously during Send would otherwise find no recipient and be
                         // lost.
-                        Messenger.Default.Register(this, deleg);
+                        Messenger.Default.Register(this, handler);
                         Messenger.Default.Send(new RequestQuestions());
                     }));
             }
@@ -348,7 +341,7 @@ namespace Quizgenerator.ViewModels
                     async () =>
                     {
                         //1. Open the file dialog.
-                        var files = iOServices.OpenMultipleFiles(DefaultRootSearchPath, false,
+                        var files = ioServices.OpenMultipleFiles(DefaultRootSearchPath, false,
                             "Quiz Dateien (*.quiz)|*.quiz|Alle Dateien (*.*)|*.*");
 
                         //2.Load all files and add it to the model. 
@@ -460,16 +453,16 @@ namespace Quizgenerator.ViewModels
 
         #endregion
 
-        private readonly IOServices iOServices;
+        private readonly IOServices ioServices;
         private readonly IQuestionExporter questionExporter;
         private readonly IQuestionImporter questionImporter;
 
         /// <summary>
         ///     Initializes a new instance of the <see cref="RibbonsViewModel"/> class.
         /// </summary>
-        public RibbonsViewModel(IOServices iOServices, IQuestionExporter questionExporter, IQuestionImporter questionImporter)
+        public RibbonsViewModel(IOServices ioServices, IQuestionExporter questionExporter, IQuestionImporter questionImporter)
         {
-            this.iOServices = iOServices;
+            this.ioServices = ioServices;
             this.questionExporter = questionExporter;
             this.questionImporter = questionImporter;
 

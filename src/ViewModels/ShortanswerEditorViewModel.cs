@@ -67,8 +67,7 @@ namespace Quizgenerator.ViewModels
                     {
                         // Assumes Question is set; this command has no CanExecute guard, so
                         // running it with no short-answer question selected throws.
-                        var newAnswer = new Answer();
-                        Question.Answers.Add(newAnswer);
+                        Question.Answers.Add(new Answer());
                     }));
             }
         }
@@ -83,11 +82,11 @@ namespace Quizgenerator.ViewModels
             get
             {
                 // Deletion is disabled while only one answer is left, so a question always keeps
-                // at least one answer. The bool? and ?? yield false when there is no question.
+                // at least one answer. Without a question it is disabled too.
                 return _deleteLineCommand
                     ?? (_deleteLineCommand = new RelayCommand<Answer>(
                     (p) => Question.Answers.Remove(p),
-                    (p) => (Question != null ? Question.Answers.Count() > 1: (bool?) false) ?? false));
+                    (p) => Question != null ? Question.Answers.Count() > 1 : false));
             }
         }
 
