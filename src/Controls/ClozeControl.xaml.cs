@@ -77,7 +77,7 @@ namespace Quizgenerator.Controls
         /// </summary>
         private void ClozeControl_OnLoaded(object sender, RoutedEventArgs e)
         {
-            var layer = AdornerLayer.GetAdornerLayer(myContent);
+            var layer = AdornerLayer.GetAdornerLayer(clozeContent);
             // A control that is loaded again drops the marker of its last load first.
             if (adorner != null)
                 (VisualTreeHelper.GetParent(adorner) as AdornerLayer)?.Remove(adorner);
@@ -125,8 +125,7 @@ namespace Quizgenerator.Controls
             if (parent == null)
                 return default(T);
 
-            var toRetVal = parent as T;
-            return toRetVal ?? FindParent<T>(parent);
+            return parent as T ?? FindParent<T>(parent);
         }
     }
 }

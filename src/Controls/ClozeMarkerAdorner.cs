@@ -30,11 +30,11 @@ namespace Quizgenerator.Controls
         {
             var color = IsHighlighted ? Colors.Coral : Colors.CornflowerBlue;
 
-            var mySolidColorBrush = new SolidColorBrush { Color = color, Opacity = 0.2 };
-            var myPen = new Pen { Brush = new SolidColorBrush(color), Thickness = 1.5 };      
+            var fill = new SolidColorBrush { Color = color, Opacity = 0.2 };
+            var pen = new Pen { Brush = new SolidColorBrush(color), Thickness = 1.5 };      
             // Covers the adorned element's full render size from its top-left corner.
             var rectangle = new Rect(this.AdornedElement.RenderSize);
-            drawingContext.DrawRectangle(mySolidColorBrush, myPen, rectangle);
+            drawingContext.DrawRectangle(fill, pen, rectangle);
         }
     }
 }

@@ -127,8 +127,7 @@ namespace Quizgenerator.Controls
             var image = (InlineImage)sender;
             // The "@@PLUGINFILE@@/" prefix is removed before lookup, e.g. "@@PLUGINFILE@@/a.png"
             // is looked up as "a.png".
-            var base64 = ViewModelLocator.Instance.ImageStorageService.GetImageBase64(image.Filename.Replace("@@PLUGINFILE@@/", ""));
-            image.Base64Source = base64;
+            image.Base64Source = ViewModelLocator.Instance.ImageStorageService.GetImageBase64(image.Filename.Replace("@@PLUGINFILE@@/", ""));
         }
 
         private static void OnBase64SourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)

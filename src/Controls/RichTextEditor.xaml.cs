@@ -234,8 +234,7 @@ namespace Quizgenerator.Controls
                 Inline previousInline = null;
                 var caretPosition = rtb.Selection.Start;
 
-                foreach (var inline in inlines) {
-                    var item = inline;
+                foreach (var item in inlines) {
                     // Finds a Run that strictly contains the caret. A caret exactly at a run's
                     // start or end does not count, so no split happens there.
                     if ((caretPosition.CompareTo(item.ContentStart) > 0) && (caretPosition.CompareTo(item.ContentEnd) < 0) && (item.GetType() == typeof(Run))) {
@@ -249,8 +248,7 @@ namespace Quizgenerator.Controls
                     Inline lastInline = null;
                     // The last assignment wins, so this ends on the first inline in document order
                     // that starts at or after the caret.
-                    foreach (var inline in inlines.Reverse()) {
-                        var item = inline;
+                    foreach (var item in inlines.Reverse()) {
                         if (!(caretPosition.CompareTo(item.ContentStart) > 0)) {
                             lastInline = item;
                         }

@@ -23,9 +23,9 @@ namespace Quizgenerator.Converters
                 // PadLeft pads a single space, so level 0 still gets one leading space and level 1
                 // gets three.
                 sb.AppendFormat("{0}<{1}{2}>\n", " ".PadLeft(level*3), htmlNode.Name, attributeString);
-                foreach (var htmlNode1 in htmlNode.ChildNodes)
+                foreach (var childNode in htmlNode.ChildNodes)
                 {
-                    Process(htmlNode1, sb, level + 1);
+                    Process(childNode, sb, level + 1);
                 }
                 sb.AppendFormat("{0}</{1}>\n", " ".PadLeft(level * 3), htmlNode.Name);
 

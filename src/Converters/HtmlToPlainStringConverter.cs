@@ -10,13 +10,12 @@ namespace Quizgenerator.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {                               
-            string s = value as string;
+            string html = value as string;
             // Entities are decoded before tags are stripped, so an encoded tag such as &lt;b&gt;
             // is also removed as a tag.
-            string tmp = s != null ? HtmlRemoval.StripTagsCharArray(WebUtility.HtmlDecode(s)) : string.Empty;
+            string text = html != null ? HtmlRemoval.StripTagsCharArray(WebUtility.HtmlDecode(html)) : string.Empty;
             // Only line feeds are removed. Carriage returns and other whitespace are kept.
-            tmp = tmp.Replace("\n", "");
-            return tmp;
+            return text.Replace("\n", "");
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -13,16 +13,16 @@ namespace Quizgenerator.Design
         /// </summary>
         public async Task<IEnumerable<Question>> LoadAsync(string path)
         {
-            var ret = new List<Question>();
+            var questions = new List<Question>();
 
             for (int i = 0; i < 10; ++i)
             {
-                ret.Add(new TrueFalse() { Name = "Question_" + i, QuestionText = "Whats up?" });
+                questions.Add(new TrueFalse() { Name = "Question_" + i, QuestionText = "Whats up?" });
             }
 
             // Task.Run yields the list on a pool thread, so callers await it as they would a real
             // import.
-            return await Task.Run(() => ret);
+            return await Task.Run(() => questions);
         }
     }
 }

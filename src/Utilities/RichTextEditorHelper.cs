@@ -19,7 +19,7 @@ namespace Quizgenerator.Utilities
 
         // Add Image
         private static readonly RoutedUICommand addImageCommand =
-            new RoutedUICommand("myCmd", "myCmd", typeof (RichTextEditorHelper));
+            new RoutedUICommand("AddImageCommand", "AddImageCommand", typeof (RichTextEditorHelper));
         public static RoutedUICommand AddImageCommand { get { return addImageCommand; } }
 
         // Add Shortanswer Cloze
@@ -47,7 +47,7 @@ namespace Quizgenerator.Utilities
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(AddNumericalClozeCommand, AddNumericalCloze_Executed, AddNumericalCloze_CanExecute));
         }
 
-        #region Methodes
+        #region Methods
 
         #region Image
         /// <summary>
@@ -72,8 +72,7 @@ namespace Quizgenerator.Utilities
 
         private static InlineImage NewInlineImage(XmlFile file)
         {
-            var inlineImage = new InlineImage() {Filename = "@@PLUGINFILE@@/" + file.name};
-            return inlineImage;
+            return new InlineImage() {Filename = "@@PLUGINFILE@@/" + file.name};
         }
 
         /// <summary>
