@@ -11,9 +11,9 @@ namespace Quizgenerator.Services
         /// </summary>
         public GenericMessageBoxResult Show(string message, string caption, GenericMessageBoxButton buttons)
         {
-            var msBoxButton = buttons == GenericMessageBoxButton.Ok ? MessageBoxButton.OK : MessageBoxButton.OKCancel;
-            var msresult = MessageBox.Show(message, caption, msBoxButton);
-            return msresult == MessageBoxResult.OK ? GenericMessageBoxResult.Ok : GenericMessageBoxResult.Cancel;
+            var button = buttons == GenericMessageBoxButton.Ok ? MessageBoxButton.OK : MessageBoxButton.OKCancel;
+            var result = MessageBox.Show(message, caption, button);
+            return result == MessageBoxResult.OK ? GenericMessageBoxResult.Ok : GenericMessageBoxResult.Cancel;
         }
 
         public void Show(string message, string caption)

@@ -199,9 +199,9 @@ namespace Quizgenerator.Models.ClozeHtml
             Entries.Clear();
             foreach (var entry in cloze.Entries)
             {
-                var t = new ClozeHtmlEntry();
-                t.Set(entry);
-                Entries.Add(t);
+                var copy = new ClozeHtmlEntry();
+                copy.Set(entry);
+                Entries.Add(copy);
             }
         }
 
